@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class OnEnableIntersticial : MonoBehaviour {
+
+	/// <summary>
+	/// Unity calls this on every activation, not only the first.
+	/// </summary>
+	void OnEnable(){
+	}
+
+}
