@@ -6,6 +6,7 @@ public class OnEnableIntersticial : MonoBehaviour {
 	/// Unity calls this on every activation, not only the first.
 	/// </summary>
 	void OnEnable(){
+		AdManager.instance.mostrar_interstitial();
 	}
 
 }
