@@ -155,6 +155,9 @@ public class JobTests
             Assert.Equal("PlayerKO", LevelManager.winner);
             Assert.False(LevelManager.getPTR().getEnemy().activeInHierarchy);
             Assert.Equal(1, GameManager.getPtr().getUnlocksEnemies());
+            game.Do("show");
+            Assert.Equal("to unlock bosses, fight in \nchampionship mode", Game.Text("Message"));
+            Assert.Null(Game.Find("NextBattle"));
         }
     }
 

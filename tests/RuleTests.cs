@@ -47,18 +47,11 @@ public class RuleTests
     }
 
     [Fact]
-    public void OnlyAChampionshipKnockoutUnlocks()
+    public void ChampionshipWinOnPointsUnlocksNothing()
     {
         using (Game game = new Game())
         {
-            game.Do(Game.QuickBout);
-            game.Punch(40);
-            game.Do("show");
-            Assert.Equal("to unlock bosses, fight in \nchampionship mode", Game.Text("Message"));
-            Assert.Null(Game.Find("NextBattle"));
-            Assert.Equal(1, GameManager.getPtr().getUnlocksEnemies());
-
-            game.Do("press Back;press Championship;press Continue;press Continue;send Player Attack jab;send Player Covered;wait 61;show");
+            game.Do(Game.ChampionshipBout + ";send Player Attack jab;send Player Covered;wait 61;show");
             Assert.Equal("win with k.o. to unlock a new boss", Game.Text("Message"));
             Assert.Equal(1, GameManager.getPtr().getUnlocksEnemies());
         }
