@@ -19,6 +19,8 @@ public class LevelManager : MonoBehaviour
     private GameObject _enemy;
     private GameObject _player;
     private GameObject _ring;
+    private playerStatus _playerStatus;
+    private AiScript _enemyStatus;
 
     public static LevelManager getPTR()
     {
@@ -32,6 +34,8 @@ public class LevelManager : MonoBehaviour
         _enemy = GameObject.FindWithTag("Enemy");
         _player = GameObject.FindWithTag("Player");
         _ring = ((RingSkybox)FindObjectOfType(typeof(RingSkybox))).gameObject;
+        _playerStatus = _player.GetComponent<playerStatus>();
+        _enemyStatus = _enemy.GetComponent<AiScript>();
     }
 
     /// <summary>
@@ -42,8 +46,8 @@ public class LevelManager : MonoBehaviour
         winner = string.Empty;
         _currentTime = _roundTime;
 
-        _player.GetComponent<playerStatus>().resetStatus();
-        _enemy.GetComponent<AiScript>().resetStatus();
+        _playerStatus.resetStatus();
+        _enemyStatus.resetStatus();
 
         bool standard = GameManager.getPtr().getControlMode();
         _player.transform.Find("HUDStandard").gameObject.SetActive(standard);
@@ -56,8 +60,8 @@ public class LevelManager : MonoBehaviour
 
         _currentTime -= Time.deltaTime;
 
-        float playerLife = _player.GetComponent<playerStatus>().getLifeRelative();
-        float enemyLife = _enemy.GetComponent<AiScript>().getLifeRelative();
+        float playerLife = _playerStatus.getLifeRelative();
+        float enemyLife = _enemyStatus.getLifeRelative();
 
         if (enemyLife <= 0f) winner = "PlayerKO";
         else if (playerLife <= 0f) winner = "Enemy";
