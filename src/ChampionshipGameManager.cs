@@ -163,7 +163,7 @@ public class ChampionshipGameManager : MonoBehaviour, IManager
             case ChampionshipGameManager.Scene.eSkin:
                 _enemySelected = _enemies[_indexEnemySelected];
 
-                _moveToPosition = _skins[0].transform.position + _fixedPositionSkin;
+                _moveToPosition = _skins[_indexSkinSelected].transform.position + _fixedPositionSkin;
                 _transform.rotation = Quaternion.Euler(_fixedRotationSkin);
 
                 _topText.text = textTitle(_currentScene);
@@ -179,9 +179,10 @@ public class ChampionshipGameManager : MonoBehaviour, IManager
 
                 scene.transform.parent = null;
 
-                // The cube map is moved under the ring so it survives the load with it. An object
-                // tagged CubeMap must exist here.
-                GameObject.FindWithTag("CubeMap").transform.parent = scene.transform;
+                // The cube map, when there is one, is moved under the ring so it survives the load
+                // with it.
+                GameObject cubeMap = GameObject.FindWithTag("CubeMap");
+                if (cubeMap != null) cubeMap.transform.parent = scene.transform;
 
                 DontDestroyOnLoad(_enemySelected);
                 DontDestroyOnLoad(_skinSelected);
@@ -190,6 +191,8 @@ public class ChampionshipGameManager : MonoBehaviour, IManager
                 Application.LoadLevel((int)GameManager.Escenas.Battle);
                 break;
         }
+
+        checkUnlocked();
     }
 
     public void pressedBack()

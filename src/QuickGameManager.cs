@@ -146,7 +146,7 @@ public class QuickGameManager : MonoBehaviour, IManager {
 				// The choice is stored only when leaving its step.
 				_enemySelected = _enemies[_indexEnemySelected];
 				
-				_moveToPosition = _scenarios[0].transform.position + _fixedPositionScenario;
+				_moveToPosition = _scenarios[_indexScenarioSelected].transform.position + _fixedPositionScenario;
 				_topText.text = textTitle(_currentScene);
 
 				_transform.rotation = Quaternion.Euler(_fixedRotationScenario);
@@ -156,7 +156,7 @@ public class QuickGameManager : MonoBehaviour, IManager {
 
 				_scenarioSelected = _scenarios[_indexScenarioSelected];
 				
-				_moveToPosition = _skins[0].transform.position + _fixedPositionSkin;
+				_moveToPosition = _skins[_indexSkinSelected].transform.position + _fixedPositionSkin;
 				_transform.rotation = Quaternion.Euler(_fixedRotationSkin);
 				_topText.text = textTitle(_currentScene);
 
@@ -172,7 +172,8 @@ public class QuickGameManager : MonoBehaviour, IManager {
 
 				// Parenting the tagged cube map to the chosen scenario carries it into the next
 				// scene.
-				GameObject.FindWithTag("CubeMap").transform.parent = _scenarioSelected.transform;
+				GameObject _aux = GameObject.FindWithTag("CubeMap");
+				if(_aux != null) _aux.transform.parent = _scenarioSelected.transform;
 				
 				DontDestroyOnLoad(_enemySelected);
 				DontDestroyOnLoad(_scenarioSelected);
@@ -183,6 +184,7 @@ public class QuickGameManager : MonoBehaviour, IManager {
 
 			break;
 		}
+		checkUnlocked();
 	}
 
 	public void pressedBack(){

@@ -34,6 +34,10 @@ public class ResultManager : MonoBehaviour, IManager {
 			_rings[i].SetActive(false);
 		}
 
+		for(int i=0; i < _players.Length; ++i){
+			_players[i].SetActive(false);
+		}
+
 		_textLabelAuxiliar.text = string.Empty;
 
 		// "Player" is a win on points, "PlayerKO" a knockout, and anything else a loss.

@@ -73,6 +73,22 @@ public class RuleTests
     }
 
     [Fact]
+    public void PickersFinishWithoutACubeMap()
+    {
+        using (Game game = new Game())
+        {
+            game.Do(Game.ToMenu + ";press QuickGame");
+            Object.Destroy(Game.Find("CubeMap"));
+            game.Do("press Continue;press Continue;press Continue");
+            Assert.Equal("5.Battle", game.Level);
+            game.Do("press Pause;press Exit;press Championship");
+            Object.Destroy(Game.Find("CubeMap"));
+            game.Do("press Continue;press Continue");
+            Assert.Equal("5.Battle", game.Level);
+        }
+    }
+
+    [Fact]
     public void SaveDataIsRaisedOnAFirstRunDeletedOrUnlockedByTheFlags()
     {
         using (Game game = new Game())
