@@ -37,7 +37,7 @@ public class AndroidBackButton : MonoBehaviour
                     break;
                 default:
                     // Any other value loads the scene whose build index equals the enum value.
-                    if ((int)_indiceDeEscenaAIr == 0)
+                    if (_indiceDeEscenaAIr == GameManager.Escenas.None)
                     {
                         Application.Quit();
                     }

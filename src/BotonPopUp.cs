@@ -49,8 +49,7 @@ public class BotonPopUp : MonoBehaviour
                 transform.parent.gameObject.SetActive(false);
                 break;
             case BotonesMenuPause.eRetry:
-                // Scene index 5 is Battle in GameManager.Escenas.
-                Application.LoadLevel(5);
+                Application.LoadLevel((int)GameManager.Escenas.Battle);
                 break;
             case BotonesMenuPause.eExit:
                 _levelManager.QuitGame();

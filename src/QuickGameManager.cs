@@ -179,8 +179,7 @@ public class QuickGameManager : MonoBehaviour, IManager {
 				DontDestroyOnLoad(_scenarioSelected);
 				DontDestroyOnLoad(_skinSelected);
 				
-				// Loads by build index.
-				Application.LoadLevel(5);
+				Application.LoadLevel((int)GameManager.Escenas.Battle);
 
 			break;
 		}
@@ -195,7 +194,7 @@ public class QuickGameManager : MonoBehaviour, IManager {
 		switch(_currentScene) {
 
 			case Scene.eBack:
-				Application.LoadLevel(1);
+				Application.LoadLevel((int)GameManager.Escenas.MainMenu);
 			break;
 
 			case Scene.eEnemy:

@@ -110,7 +110,7 @@ public class ResultManager : MonoBehaviour, IManager {
 		DontDestroyOnLoad(_ring);
 		DontDestroyOnLoad(_player);
 		
-		Application.LoadLevel(5);
+		Application.LoadLevel((int)GameManager.Escenas.Battle);
 	}
 
 	public void pressedContinue(){
@@ -119,7 +119,7 @@ public class ResultManager : MonoBehaviour, IManager {
 
 		Destroy(LevelManager.getPTR().gameObject);
 		
-		Application.LoadLevel(5);
+		Application.LoadLevel((int)GameManager.Escenas.Battle);
 	}
 
 	public void pressedBack(){
@@ -127,6 +127,6 @@ public class ResultManager : MonoBehaviour, IManager {
 		Destroy(LevelManager.getPTR().getPlayer());
 		Destroy(LevelManager.getPTR().getEnemy());
 		Destroy(LevelManager.getPTR().gameObject);
-		Application.LoadLevel(1);
+		Application.LoadLevel((int)GameManager.Escenas.MainMenu);
 	}	
 }
