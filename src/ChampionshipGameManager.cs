@@ -229,7 +229,6 @@ public class ChampionshipGameManager : MonoBehaviour, IManager
                 return "Select Boss    ( "+ (_indexEnemySelected + 1) + " de " + _enemies.Length + " )\n[FF0000]"
                        + myText.Substring(12, myText.Length - 12) + "[-]";
             case ChampionshipGameManager.Scene.eSkin:
-                myText = _enemies[_indexEnemySelected].name;
                 return "Select Skin    ( " + (_indexSkinSelected + 1) + " de " + _skins.Length + " )\n";
         }
 

@@ -65,7 +65,7 @@ public class ElementoHUD : MonoBehaviour
             case HUDElements.eTime:
                 _label.text = LevelManager.getPTR().getCurrentTime().ToString();
                 // A single-digit time gets a leading zero, so 7 shows as "07".
-                _label.text = _label.text.Length < 2 ? 0 + _label.text: _label.text;
+                _label.text = _label.text.Length < 2 ? "0" + _label.text: _label.text;
                 break;
         }
     }

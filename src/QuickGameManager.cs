@@ -51,7 +51,7 @@ public class QuickGameManager : MonoBehaviour, IManager {
 
 	private void Start(){
 		if(GameManager.getPtr().getWithCubeMap()){
-			GameObject _aux = (GameObject)GameObject.Instantiate(_cubeMap,Vector3.zero + new Vector3(4,-50f,-6.5f),Quaternion.Euler(new Vector3(270,0,0)));
+			GameObject _aux = (GameObject)GameObject.Instantiate(_cubeMap,new Vector3(4,-50f,-6.5f),Quaternion.Euler(new Vector3(270,0,0)));
 			_aux.transform.parent = transform;
 		}
 
@@ -226,7 +226,6 @@ public class QuickGameManager : MonoBehaviour, IManager {
 				return "Select Scenario  ( "+ (_indexScenarioSelected+1) +" de "+_scenarios.Length+" )\n";
 
 			case Scene.eSkin: 
-				stringResult = _enemies[_indexEnemySelected].name;
 				return "Select Skin    ( "+ (_indexSkinSelected+1) +" de "+_skins.Length+" )\n";
 
 			default:

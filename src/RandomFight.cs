@@ -16,10 +16,9 @@ public class RandomFight : MonoBehaviour {
 		if(_delayTimeStamp > 0) _delayTimeStamp-= Time.deltaTime;
 
 		if(_delayTimeStamp <= 0){
-			// The integer Range excludes its max, so num is 1 to 7. That gives four punches at 1/7
-			// each, and guarding 3/7 of the time with half the delay.
-			int num = Random.Range(1,8);
-			switch(num){
+			// The integer Range excludes its max, so the roll is 1 to 7. That gives four punches at
+			// 1/7 each, and guarding 3/7 of the time with half the delay.
+			switch(Random.Range(1,8)){
 			case 1: gameObject.SendMessage("Attack","jab");
 				_delayTimeStamp = _delay;
 				break;
