@@ -64,8 +64,8 @@ public class ChampionshipGameManager : MonoBehaviour, IManager
 
         if (GameManager.getPtr().getWithCubeMap())
         {
-            GameObject auxGameObject = (GameObject)Instantiate(_cubeMap, new Vector3(4f, -50f, -6.5f), Quaternion.Euler(new Vector3(270f, 0, 0f)));
-            auxGameObject.transform.parent = transform;
+            GameObject cubeMap = (GameObject)Instantiate(_cubeMap, new Vector3(4f, -50f, -6.5f), Quaternion.Euler(new Vector3(270f, 0, 0f)));
+            cubeMap.transform.parent = transform;
         }
         _scenarios[_indexEnemySelected].GetComponent<RingSkybox>().changeSkyBoxMaterial();
 

@@ -51,8 +51,8 @@ public class QuickGameManager : MonoBehaviour, IManager {
 
 	private void Start(){
 		if(GameManager.getPtr().getWithCubeMap()){
-			GameObject _aux = (GameObject)GameObject.Instantiate(_cubeMap,new Vector3(4,-50f,-6.5f),Quaternion.Euler(new Vector3(270,0,0)));
-			_aux.transform.parent = transform;
+			GameObject cubeMap = (GameObject)GameObject.Instantiate(_cubeMap,new Vector3(4,-50f,-6.5f),Quaternion.Euler(new Vector3(270,0,0)));
+			cubeMap.transform.parent = transform;
 		}
 
 			_scenarios[_indexEnemySelected].GetComponent<RingSkybox>().changeSkyBoxMaterial();
@@ -172,8 +172,8 @@ public class QuickGameManager : MonoBehaviour, IManager {
 
 				// Parenting the tagged cube map to the chosen scenario carries it into the next
 				// scene.
-				GameObject _aux = GameObject.FindWithTag("CubeMap");
-				if(_aux != null) _aux.transform.parent = _scenarioSelected.transform;
+				GameObject cubeMap = GameObject.FindWithTag("CubeMap");
+				if(cubeMap != null) cubeMap.transform.parent = _scenarioSelected.transform;
 				
 				DontDestroyOnLoad(_enemySelected);
 				DontDestroyOnLoad(_scenarioSelected);
