@@ -4,7 +4,7 @@ using System.Text;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One test a job, J1 to J13 of the game, played through the example's scenes and commands.</summary>
+/// <summary>One test a job of the game, played through the example's scenes and commands.</summary>
 public class JobTests
 {
     private static bool Hud(string name)
@@ -13,7 +13,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J1_LogoLoadsTheAssetsSceneAfterItsTime()
+    public void LogoLoadsTheAssetsSceneAfterItsTime()
     {
         using (Game game = new Game())
         {
@@ -26,7 +26,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J2_MainMenuGoesToEachModeAndEscapeQuits()
+    public void MainMenuGoesToEachModeAndEscapeQuits()
     {
         using (Game game = new Game())
         {
@@ -46,7 +46,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J3_QuickPickerStepsThroughEnemyScenarioAndSkin()
+    public void QuickPickerStepsThroughEnemyScenarioAndSkin()
     {
         using (Game game = new Game())
         {
@@ -81,7 +81,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J4_ChampionshipPickerCarriesTheBossAndItsRing()
+    public void ChampionshipPickerCarriesTheBossAndItsRing()
     {
         using (Game game = new Game())
         {
@@ -111,7 +111,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J5_OptionsSetTheControlModeThatTheBattleShows()
+    public void OptionsSetTheControlModeThatTheBattleShows()
     {
         using (Game game = new Game())
         {
@@ -129,7 +129,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J6_SaveDataLoadsAndTheResetButtonClearsIt()
+    public void SaveDataLoadsAndTheResetButtonClearsIt()
     {
         using (Game game = new Game("unlocksRings=3\nunlocksSkins=3\nmode=1"))
         {
@@ -145,7 +145,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J7_BoutIsWonByKnockoutThroughTheHud()
+    public void BoutIsWonByKnockoutThroughTheHud()
     {
         using (Game game = new Game())
         {
@@ -172,7 +172,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J8_PauseFreezesTheBoutUntilContinueRetryOrExit()
+    public void PauseFreezesTheBoutUntilContinueRetryOrExit()
     {
         using (Game game = new Game())
         {
@@ -203,7 +203,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J9_ResultsLeadToARetryTheNextBattleOrTheMenu()
+    public void ResultsLeadToARetryTheNextBattleOrTheMenu()
     {
         using (Game game = new Game())
         {
@@ -234,7 +234,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J10_MusicAndAdvertsFollowTheScenes()
+    public void MusicAndAdvertsFollowTheScenes()
     {
         using (Game game = new Game())
         {
@@ -253,7 +253,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J11_GameServicesSignInAndReport()
+    public void GameServicesSignInAndReport()
     {
         using (Game game = new Game())
         {
@@ -282,7 +282,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J12_SheetsGiveTheVersionTheStatsAndTheTexture()
+    public void SheetsGiveTheVersionTheStatsAndTheTexture()
     {
         using (Sheet sheet = new Sheet(path =>
             path.Contains("VERSION_SHEET_ID") ? "version\n1.0\n" :
@@ -303,7 +303,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J13_PreviewSpinsAroundWorldUp()
+    public void PreviewSpinsAroundWorldUp()
     {
         using (Game game = new Game())
         {
